@@ -1,0 +1,963 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.Aec.Building.DatabaseServices;
+
+namespace Autodesk.Aec.Building.Piping.DatabaseServices
+{
+    /// <summary>
+    /// The attribute ties this wrapper to the named native class. GetImpObj casts the held pointer
+    /// to that type.
+    /// </summary>
+    [WrapperAttribute("AecbDbPipe")]
+    public class Pipe : Segment
+    {
+        internal unsafe AecbDbPipe* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            // KeepAlive keeps the wrapper reachable until the pointer has been read, so a
+            // finalizer cannot free the native object between reading UnmanagedObject and the
+            // cast.
+            GC.KeepAlive(this);
+
+            return (AecbDbPipe*)voidPtr1;
+        }
+
+        /// <summary>
+        /// autoDelete tells the base wrapper whether it owns the native object and so must free it
+        /// when disposed.
+        /// </summary>
+        protected internal Pipe(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+
+        public unsafe void ConvertFrom(Segment segment)
+        {
+            AecbDbPipe* aecbDbPipePtr1 = GetImpObj();
+            AcDbCurve* acDbCurvePtr1;
+            // A null segment is passed on as a null native pointer instead of throwing here. The
+            // native status goes through Interop.Check.
+            if ((object)segment != null)
+            {
+                IntPtr intPtr1 = ((DisposableWrapper)segment).UnmanagedObject;
+                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+            }
+            else
+            {
+                acDbCurvePtr1 = null;
+            }
+            Interop.Check(Module1.acb(aecbDbPipePtr1, (AecbDbSegment*)acDbCurvePtr1));
+            GC.KeepAlive(this);
+
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeStyle")]
+    public class PipeStyle : SegmentStyle
+    {
+        internal unsafe AecbDbPipeStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeStyle*)voidPtr1;
+        }
+
+        protected internal PipeStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDictPipeStyle")]
+    public class DictionaryPipeStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipeStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipeStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipeStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeFitting")]
+    public class PipeFitting : Fitting
+    {
+        internal unsafe AecbDbPipeFitting* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeFitting*)voidPtr1;
+        }
+
+        protected internal PipeFitting(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+
+        public unsafe void ConvertFrom(Fitting fitting)
+        {
+            AecbDbPipeFitting* aecbDbPipeFittingPtr1 = GetImpObj();
+            AcDbCurve* acDbCurvePtr1;
+            // A null fitting is passed on as a null native pointer, and the native status goes
+            // through Interop.Check.
+            if ((object)fitting != null)
+            {
+                IntPtr intPtr1 = ((DisposableWrapper)fitting).UnmanagedObject;
+                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+            }
+            else
+            {
+                acDbCurvePtr1 = null;
+            }
+            Interop.Check(Module1.ack(aecbDbPipeFittingPtr1, (AecbDbFitting*)acDbCurvePtr1));
+            GC.KeepAlive(this);
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeFittingStyle")]
+    public class PipeFittingStyle : FittingStyle
+    {
+        internal unsafe AecbDbPipeFittingStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeFittingStyle*)voidPtr1;
+        }
+
+        protected internal PipeFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDictPipeFittingStyle")]
+    public class DictionaryPipeFittingStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipeFittingStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipeFittingStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipeFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeCustomFitting")]
+    public class PipeCustomFitting : MultiSegment
+    {
+        internal unsafe AecbDbPipeCustomFitting* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeCustomFitting*)voidPtr1;
+        }
+
+        protected internal PipeCustomFitting(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+
+        public unsafe void ConvertFrom(MultiSegment multiSegment)
+        {
+            AecbDbPipeCustomFitting* aecbDbPipeCustomFittingPtr1 = GetImpObj();
+            AcDbCurve* acDbCurvePtr1;
+            // A null multi-segment is passed on as a null native pointer, and the native status
+            // goes through Interop.Check.
+            if ((object)multiSegment != null)
+            {
+                IntPtr intPtr1 = ((DisposableWrapper)multiSegment).UnmanagedObject;
+                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+            }
+            else
+            {
+                acDbCurvePtr1 = null;
+            }
+            Interop.Check(Module1.acp(aecbDbPipeCustomFittingPtr1, (AecbDbMultiSegment*)acDbCurvePtr1));
+            GC.KeepAlive(this);
+
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeCustomFittingStyle")]
+    public class PipeCustomFittingStyle : MultiSegmentStyle
+    {
+        internal unsafe AecbDbPipeCustomFittingStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeCustomFittingStyle*)voidPtr1;
+        }
+
+        protected internal PipeCustomFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDictPipeCustomFittingStyle")]
+    public class DictionaryPipeCustomFittingStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipeCustomFittingStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipeCustomFittingStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipeCustomFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeFlex")]
+    public class PipeFlex : MultiSegment
+    {
+        internal unsafe AecbDbPipeFlex* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeFlex*)voidPtr1;
+        }
+
+        protected internal PipeFlex(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+
+        public unsafe void ConvertFrom(MultiSegment multiSegment)
+        {
+            AecbDbPipeFlex* aecbDbPipeFlexPtr1 = GetImpObj();
+            AcDbCurve* acDbCurvePtr1;
+            // A null multi-segment is passed on as a null native pointer, and the native status
+            // goes through Interop.Check.
+            if ((object)multiSegment != null)
+            {
+                IntPtr intPtr1 = ((DisposableWrapper)multiSegment).UnmanagedObject;
+                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+            }
+            else
+            {
+                acDbCurvePtr1 = null;
+            }
+            Interop.Check(Module1.acu(aecbDbPipeFlexPtr1, (AecbDbMultiSegment*)acDbCurvePtr1));
+            GC.KeepAlive(this);
+
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeFlexStyle")]
+    public class PipeFlexStyle : MultiSegmentStyle
+    {
+        internal unsafe AecbDbPipeFlexStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeFlexStyle*)voidPtr1;
+        }
+
+        protected internal PipeFlexStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+
+    [WrapperAttribute("AecbDictPipeFlexStyle")]
+    public class DictionaryPipeFlexStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipeFlexStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipeFlexStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipeFlexStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipeSystemDef")]
+    public class PipeSystemDefinition : SystemDefinition
+    {
+        internal unsafe AecbDbPipeSystemDef* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeSystemDef*)voidPtr1;
+        }
+
+        protected internal PipeSystemDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+
+    [WrapperAttribute("AecbDictPipeSystemDef")]
+    public sealed class DictionaryPipeSystemDefinition : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipeSystemDef* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipeSystemDef*)voidPtr1;
+        }
+
+        protected internal DictionaryPipeSystemDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPartRoutingPreferencesDef")]
+    public class PartRoutingPreferencesDefinition : Autodesk.Aec.Building.DatabaseServices.DictionaryRecord
+    {
+
+        /// <summary>
+        /// This field stays null until the property is first read.
+        /// </summary>
+        private PartRoutingPreferenceItemCollection m_pPrefItems;
+
+        internal unsafe AecbDbPartRoutingPreferencesDef* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPartRoutingPreferencesDef*)voidPtr1;
+        }
+
+        protected internal PartRoutingPreferencesDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+
+        [Category("Miscellaneous")]
+        public PartRoutingPreferenceItemCollection PartRoutingPreferenceItems
+        {
+            get
+            {
+                // The collection is created on first use, and later reads return that same
+                // instance. It stores no items of its own, since every member goes through to the
+                // native definition, so it always shows the current native list.
+                if (m_pPrefItems == null)
+                {
+                    m_pPrefItems = new PartRoutingPreferenceItemCollection(this);
+                }
+
+                return m_pPrefItems;
+            }
+        }
+    }
+
+    /// <summary>
+    /// This is a live, editable view over the items stored in a routing preferences definition.
+    /// Items handed out are owned by the definition, while items passed to Add or Insert are taken
+    /// over by it.
+    /// </summary>
+    public class PartRoutingPreferenceItemCollection : System.Collections.IList
+    {
+        private Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferencesDefinition m_pDefinition;
+
+        internal PartRoutingPreferenceItemCollection(Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferencesDefinition definition)
+        {
+            m_pDefinition = definition;
+            return;
+        }
+
+        public void CopyTo(PartRoutingPreferenceItem[] array, int start)
+        {
+            ((System.Collections.ICollection)this).CopyTo(array, start);
+            return;
+        }
+
+        void System.Collections.ICollection.CopyTo(System.Array array, int index)
+        {
+            if (null == array)
+            {
+                throw new System.ArgumentNullException("array");
+            }
+
+            // Only one-dimensional arrays are accepted, because items are placed with a single
+            // index.
+            if (1 != array.Rank)
+            {
+                throw new System.ArgumentException(null, "array");
+            }
+
+            // The index has to fall inside the array, and all Count items have to fit from there
+            // on. With Count 3 and an array of length 5, index 2 fills slots 2 to 4, while index 3
+            // throws ArgumentException.
+            if (index >= 0 && index < array.Length)
+            {
+                if ((Count + index) > array.Length)
+                {
+                    throw new System.ArgumentException();
+                }
+
+                for (int i = 0; i < Count; i++)
+                {
+                    // Each slot receives a new wrapper from the indexer, so the array holds
+                    // non-owning views of items the definition still owns.
+                    array.SetValue(this[i], i + index);
+                }
+
+                GC.KeepAlive(this);
+            }
+            else
+            {
+                throw new System.ArgumentOutOfRangeException("index");
+            }
+
+            return;
+        }
+
+        object System.Collections.ICollection.SyncRoot
+        {
+            get
+            {
+                // No lock object is offered and IsSynchronized reports false, so callers sharing a
+                // collection across threads have to synchronize on their own.
+                return null;
+            }
+        }
+
+        bool System.Collections.ICollection.IsSynchronized
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return false;
+            }
+        }
+
+        bool System.Collections.IList.IsFixedSize
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return false;
+            }
+        }
+
+        bool System.Collections.IList.IsReadOnly
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return false;
+            }
+        }
+
+
+        public unsafe int Add(PartRoutingPreferenceItem item)
+        {
+            AecbDbPartRoutingPreferencesDef* aecbDbPartRoutingPreferencesDefPtr1 = m_pDefinition.GetImpObj();
+            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = item.GetImpObj();
+            Interop.Check(Module1.adx(aecbDbPartRoutingPreferencesDefPtr1, aecbPartRoutingPreferenceItemPtr1));
+            // The native list has taken the item, so auto-delete is turned off to keep disposing
+            // or finalizing this wrapper from freeing memory the definition now holds. This runs
+            // only after Interop.Check has let the add through, so an add that throws leaves the
+            // caller still owning the item.
+            Interop.SetAutoDelete(item, false);
+            GC.KeepAlive(this);
+
+            // The returned index assumes the item was appended. With three items before the call,
+            // Count becomes 4 and 3 is returned.
+            return Count - 1;
+        }
+
+        int System.Collections.IList.Add(object value)
+        {
+            // Any value that is not a PartRoutingPreferenceItem fails the cast with
+            // InvalidCastException before native code is reached.
+            return Add((PartRoutingPreferenceItem)value);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Contains(PartRoutingPreferenceItem item)
+        {
+            return -1 != IndexOf(item);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        bool @System.Collections.IList.Contains(object value)
+        {
+            // The value is cast before searching, so a value of another type throws instead of
+            // returning false.
+            return -1 != IndexOf((PartRoutingPreferenceItem)value);
+        }
+
+        public unsafe int IndexOf(PartRoutingPreferenceItem item)
+        {
+            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = item.GetImpObj();
+            int num1 = Count;
+            for (int i = 0; i < num1; i++)
+            {
+                // Items are matched by native pointer, not by wrapper reference, because the
+                // indexer returns a fresh wrapper on every read. An item with equal contents but a
+                // different native object is not found.
+                if (this[i].GetImpObj() == aecbPartRoutingPreferenceItemPtr1)
+                {
+                    return i;
+                }
+            }
+
+            GC.KeepAlive(this);
+            return -1;
+        }
+
+        int System.Collections.IList.IndexOf(object value)
+        {
+            return IndexOf((PartRoutingPreferenceItem)value);
+        }
+
+
+        public unsafe void Insert(int index, PartRoutingPreferenceItem item)
+        {
+            AecbDbPartRoutingPreferencesDef* aecbDbPartRoutingPreferencesDefPtr1 = m_pDefinition.GetImpObj();
+            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = item.GetImpObj();
+            Interop.Check(Module1.adw(aecbDbPartRoutingPreferencesDefPtr1, index, aecbPartRoutingPreferenceItemPtr1));
+            // Ownership moves to the definition here, as in Add. This happens only once the native
+            // insert has passed Interop.Check.
+            Interop.SetAutoDelete(item, false);
+            GC.KeepAlive(this);
+
+            return;
+        }
+
+        void @System.Collections.IList.Insert(int index, object value)
+        {
+            Insert(index, (PartRoutingPreferenceItem)value);
+            return;
+        }
+
+        public void Remove(PartRoutingPreferenceItem item)
+        {
+            int num1 = IndexOf(item);
+            // Removing an item that is not in the list does nothing.
+            if (-1 != num1)
+            {
+                RemoveAt(num1);
+            }
+
+            return;
+        }
+
+        void @System.Collections.IList.Remove(object value)
+        {
+            int num1 = IndexOf((PartRoutingPreferenceItem)value);
+            if (-1 != num1)
+            {
+                RemoveAt(num1);
+            }
+
+            return;
+        }
+
+
+        object @System.Collections.IList.this[int A_0]
+        {
+            get
+            {
+                return this[A_0];
+            }
+            set
+            {
+                this[A_0] = (PartRoutingPreferenceItem)value;
+            }
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return new PartRoutingPreferenceItemCollectionEnumerator(this);
+        }
+
+        [Category("Miscellaneous")]
+        public unsafe int Count
+        {
+            get
+            {
+                // Count is read from the native definition on every access and never cached. Loops
+                // that check it each pass therefore see items added or removed while they run.
+                int num1 = Module1.adz(m_pDefinition.GetImpObj());
+                GC.KeepAlive(this);
+
+                return num1;
+            }
+        }
+
+        [Category("Miscellaneous")]
+        public unsafe PartRoutingPreferenceItem this[int index]
+        {
+            get
+            {
+                AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1;
+                int num2 = Count;
+                // An index outside 0 to Count-1 throws. A native entry that comes back null inside
+                // that range gives null instead of throwing.
+                if (index >= 0 && index < num2)
+                {
+                    aecbPartRoutingPreferenceItemPtr1 = Module1.ady(m_pDefinition.GetImpObj(), index);
+                    if (aecbPartRoutingPreferenceItemPtr1 != null)
+                    {
+                        // The wrapper is built with autoDelete false, so the definition keeps
+                        // owning the item and disposing the returned object leaves the list
+                        // unchanged. Every read builds a new wrapper, so two reads of one index
+                        // give two different objects over the same native pointer.
+                        PartRoutingPreferenceItem preferenceItem1 = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)aecbPartRoutingPreferenceItemPtr1, false);
+                        GC.KeepAlive(this);
+
+                        return preferenceItem1;
+                    }
+
+                    GC.KeepAlive(this);
+                    return null;
+                }
+
+                throw new System.ArgumentOutOfRangeException("index");
+            }
+            set
+            {
+                int num1 = Count;
+                if (index >= 0 && index < num1)
+                {
+                    // A replace is done as a remove followed by an insert at the same index, so
+                    // Count ends where it started. Between the two calls the list is one item
+                    // shorter, and the old item has already been removed when Insert runs.
+                    RemoveAt(index);
+                    Insert(index, value);
+                }
+                else
+                {
+                    throw new System.ArgumentOutOfRangeException("index");
+                }
+
+                return;
+            }
+        }
+
+        public unsafe void RemoveAt(int index)
+        {
+            // The index goes to native code without being checked against Count here, and no
+            // status is checked.
+            Module1.adv(m_pDefinition.GetImpObj(), index);
+            GC.KeepAlive(this);
+
+            return;
+        }
+
+        public unsafe void Clear()
+        {
+            // This removes every item in the definition. Wrappers handed out earlier still point
+            // at the native items they were read from.
+            Interop.Check(Module1.adu(m_pDefinition.GetImpObj()));
+            GC.KeepAlive(this);
+
+            return;
+        }
+
+        public unsafe PartRoutingPreferenceItem GetItemBySizeExactMatch(double size)
+        {
+            // The result is null when the native lookup finds no item for the exact size. A match
+            // comes back as a non-owning wrapper, like the indexer result.
+            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = Module1.adt(m_pDefinition.GetImpObj(), size);
+            if (aecbPartRoutingPreferenceItemPtr1 != null)
+            {
+                PartRoutingPreferenceItem preferenceItem1 = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)aecbPartRoutingPreferenceItemPtr1, false);
+                GC.KeepAlive(this);
+
+                return preferenceItem1;
+            }
+
+            GC.KeepAlive(this);
+            return null;
+        }
+
+        public unsafe PartRoutingPreferenceItem GetItemBySizeInterval(double size)
+        {
+            // The result is null when no item covers the size. A match is non-owning, so disposing
+            // it does not remove it from the definition.
+            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = Module1.ads(m_pDefinition.GetImpObj(), size);
+            if (aecbPartRoutingPreferenceItemPtr1 != null)
+            {
+                PartRoutingPreferenceItem preferenceItem1 = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)aecbPartRoutingPreferenceItemPtr1, false);
+                GC.KeepAlive(this);
+
+                return preferenceItem1;
+            }
+
+            GC.KeepAlive(this);
+            return null;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipePartRoutingPreferencesStyle")]
+    public class PipePartRoutingPreferencesStyle : PartRoutingPreferencesDefinition
+    {
+        internal new unsafe AecbDbPipePartRoutingPreferencesStyle* GetImpObj()
+        {
+            // This reuses the base read of the native pointer and retypes it for the derived
+            // native class. The base method already keeps this wrapper alive while it does so.
+            return (AecbDbPipePartRoutingPreferencesStyle*)base.GetImpObj();
+        }
+
+        protected internal PipePartRoutingPreferencesStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDictPipePartRoutingPreferencesStyle")]
+    public class DictionaryPipePartRoutingPreferencesStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipePartRoutingPreferencesStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipePartRoutingPreferencesStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipePartRoutingPreferencesStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbPartRoutingPreferenceItem")]
+    public class PartRoutingPreferenceItem : Autodesk.Aec.DatabaseServices.ImpObject
+    {
+        internal unsafe AecbPartRoutingPreferenceItem* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbPartRoutingPreferenceItem*)voidPtr1;
+        }
+
+        protected internal PartRoutingPreferenceItem(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+
+        [Category("Miscellaneous")]
+        public unsafe string Description
+        {
+            get
+            {
+                var stringPtr1 = Module1.adq(GetImpObj());
+                // The native text is copied into a managed string before KeepAlive. The returned
+                // string stays valid after this wrapper is disposed.
+                string text1 = new string(Module1.adi((ATL.y*)stringPtr1));
+                GC.KeepAlive(this);
+
+                return text1;
+            }
+        }
+    }
+}
+
+/// <summary>
+/// This enumerator walks the collection by index, using the live indexer and Count.
+/// </summary>
+internal class PartRoutingPreferenceItemCollectionEnumerator : System.Collections.IEnumerator
+{
+    private Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferenceItemCollection m_col;
+    private int m_i;
+
+    [Category("PartRoutingPreferenceItemCollectionEnumerator")]
+    object @System.Collections.IEnumerator.Current
+    {
+        get
+        {
+            return Current;
+        }
+    }
+
+    public PartRoutingPreferenceItemCollectionEnumerator(Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferenceItemCollection col)
+    {
+        m_col = col;
+        // The enumerator starts before the first item. Reading Current before MoveNext, or after
+        // MoveNext has returned false, passes an out-of-range index to the indexer, which throws
+        // ArgumentOutOfRangeException.
+        m_i = -1;
+        return;
+    }
+
+    [Category("Miscellaneous")]
+    public Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferenceItem Current
+    {
+        get
+        {
+            // Each access to Current builds a new non-owning wrapper for the item at the position.
+            Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferenceItem preferenceItem1 = m_col[m_i];
+            GC.KeepAlive(this);
+
+            return preferenceItem1;
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool MoveNext()
+    {
+        ++m_i;
+        // Count is read again on every step, so removing items during enumeration shortens the
+        // walk rather than failing.
+        bool flag1 = m_i < m_col.Count;
+        GC.KeepAlive(this);
+
+        return flag1;
+    }
+
+    public virtual void Reset()
+    {
+        m_i = -1;
+        return;
+    }
+}
+
+
+namespace Autodesk.Aec.Building.Piping.DatabaseServices
+{
+    [WrapperAttribute("AecbDbPipeRiseDropStyle")]
+    public sealed class PipeRiseDropStyle : Autodesk.Aec.Building.DatabaseServices.MultiViewPartBaseDefinition
+    {
+        internal unsafe AecbDbPipeRiseDropStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipeRiseDropStyle*)voidPtr1;
+        }
+
+        protected internal PipeRiseDropStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDictPipeRiseDropStyle")]
+    public sealed class DictionaryPipeRiseDropStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipeRiseDropStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipeRiseDropStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipeRiseDropStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDbPipePartCatPrefStyle")]
+    public class PipePartCatalogPreferenceStyle : PartCatalogPreferenceDefinition
+    {
+        internal unsafe AecbDbPipePartCatPrefStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDbPipePartCatPrefStyle*)voidPtr1;
+        }
+
+        protected internal PipePartCatalogPreferenceStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+
+    [WrapperAttribute("AecbDictPipePartCatPrefStyle")]
+    public class DictionaryPipePartCatalogPreferenceStyle : Autodesk.Aec.DatabaseServices.Dictionary
+    {
+        internal unsafe AecbDictPipePartCatPrefStyle* GetImpObj()
+        {
+            IntPtr intPtr1 = UnmanagedObject;
+            void* voidPtr1 = intPtr1.ToPointer();
+            GC.KeepAlive(this);
+
+            return (AecbDictPipePartCatPrefStyle*)voidPtr1;
+        }
+
+        protected internal DictionaryPipePartCatalogPreferenceStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+            return;
+        }
+    }
+}
