@@ -60,7 +60,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         /// Each setter changes one part of the format in place and throws if the native call
         /// reports failure.
         /// </summary>
-        public unsafe void SetMode(SlopeFormatMode mode)
+        public unsafe void SetMode(Format mode)
         {
             Interop.Check((int)PipeBaseNative.SetMode(GetImpObj(), mode));
             GC.KeepAlive(this);
