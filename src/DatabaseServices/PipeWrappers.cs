@@ -33,7 +33,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal Pipe(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
 
         public unsafe void ConvertFrom(Segment segment)
@@ -53,8 +52,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             }
             Interop.Check(Module1.acb(aecbDbPipePtr1, (AecbDbSegment*)acDbCurvePtr1));
             GC.KeepAlive(this);
-
-            return;
         }
     }
 
@@ -73,7 +70,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -92,7 +88,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipeStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -111,7 +106,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeFitting(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
 
         public unsafe void ConvertFrom(Fitting fitting)
@@ -149,7 +143,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -168,7 +161,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipeFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -187,7 +179,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeCustomFitting(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
 
         public unsafe void ConvertFrom(MultiSegment multiSegment)
@@ -207,8 +198,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             }
             Interop.Check(Module1.acp(aecbDbPipeCustomFittingPtr1, (AecbDbMultiSegment*)acDbCurvePtr1));
             GC.KeepAlive(this);
-
-            return;
         }
     }
 
@@ -227,7 +216,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeCustomFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -246,7 +234,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipeCustomFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -265,7 +252,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeFlex(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
 
         public unsafe void ConvertFrom(MultiSegment multiSegment)
@@ -285,8 +271,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             }
             Interop.Check(Module1.acu(aecbDbPipeFlexPtr1, (AecbDbMultiSegment*)acDbCurvePtr1));
             GC.KeepAlive(this);
-
-            return;
         }
     }
 
@@ -305,7 +289,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeFlexStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -325,7 +308,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipeFlexStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -344,7 +326,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeSystemDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -364,7 +345,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipeSystemDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -389,7 +369,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PartRoutingPreferencesDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
 
         [Category("Miscellaneous")]
@@ -422,13 +401,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         internal PartRoutingPreferenceItemCollection(Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferencesDefinition definition)
         {
             m_pDefinition = definition;
-            return;
         }
 
         public void CopyTo(PartRoutingPreferenceItem[] array, int start)
         {
             ((System.Collections.ICollection)this).CopyTo(array, start);
-            return;
         }
 
         void System.Collections.ICollection.CopyTo(System.Array array, int index)
@@ -468,8 +445,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             {
                 throw new System.ArgumentOutOfRangeException("index");
             }
-
-            return;
         }
 
         object System.Collections.ICollection.SyncRoot
@@ -582,14 +557,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             // insert has passed Interop.Check.
             Interop.SetAutoDelete(item, false);
             GC.KeepAlive(this);
-
-            return;
         }
 
         void @System.Collections.IList.Insert(int index, object value)
         {
             Insert(index, (PartRoutingPreferenceItem)value);
-            return;
         }
 
         public void Remove(PartRoutingPreferenceItem item)
@@ -600,8 +572,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             {
                 RemoveAt(num1);
             }
-
-            return;
         }
 
         void @System.Collections.IList.Remove(object value)
@@ -611,8 +581,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             {
                 RemoveAt(num1);
             }
-
-            return;
         }
 
 
@@ -692,8 +660,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
                 {
                     throw new System.ArgumentOutOfRangeException("index");
                 }
-
-                return;
             }
         }
 
@@ -703,8 +669,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             // status is checked.
             Module1.adv(m_pDefinition.GetImpObj(), index);
             GC.KeepAlive(this);
-
-            return;
         }
 
         public unsafe void Clear()
@@ -713,8 +677,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             // at the native items they were read from.
             Interop.Check(Module1.adu(m_pDefinition.GetImpObj()));
             GC.KeepAlive(this);
-
-            return;
         }
 
         public unsafe PartRoutingPreferenceItem GetItemBySizeExactMatch(double size)
@@ -765,7 +727,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipePartRoutingPreferencesStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -784,7 +745,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipePartRoutingPreferencesStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -803,7 +763,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PartRoutingPreferenceItem(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
 
         [Category("Miscellaneous")]
@@ -847,7 +806,6 @@ internal class PartRoutingPreferenceItemCollectionEnumerator : System.Collection
         // MoveNext has returned false, passes an out-of-range index to the indexer, which throws
         // ArgumentOutOfRangeException.
         m_i = -1;
-        return;
     }
 
     [Category("Miscellaneous")]
@@ -878,7 +836,6 @@ internal class PartRoutingPreferenceItemCollectionEnumerator : System.Collection
     public virtual void Reset()
     {
         m_i = -1;
-        return;
     }
 }
 
@@ -900,7 +857,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipeRiseDropStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -919,7 +875,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipeRiseDropStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -938,7 +893,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal PipePartCatalogPreferenceStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 
@@ -957,7 +911,6 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         protected internal DictionaryPipePartCatalogPreferenceStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
             : base(unmanagedPointer, autoDelete)
         {
-            return;
         }
     }
 }
