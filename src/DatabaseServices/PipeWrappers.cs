@@ -16,14 +16,14 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipe* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             // KeepAlive keeps the wrapper reachable until the pointer has been read, so a
             // finalizer cannot free the native object between reading UnmanagedObject and the
             // cast.
             GC.KeepAlive(this);
 
-            return (AecbDbPipe*)voidPtr1;
+            return (AecbDbPipe*)native;
         }
 
         /// <summary>
@@ -37,20 +37,20 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(Segment segment)
         {
-            AecbDbPipe* aecbDbPipePtr1 = GetImpObj();
-            AcDbCurve* acDbCurvePtr1;
+            AecbDbPipe* pipe = GetImpObj();
+            AcDbCurve* curve;
             // A null segment is passed on as a null native pointer instead of throwing here. The
             // native status goes through Interop.Check.
             if ((object)segment != null)
             {
-                IntPtr intPtr1 = ((DisposableWrapper)segment).UnmanagedObject;
-                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+                IntPtr pointer = ((DisposableWrapper)segment).UnmanagedObject;
+                curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
-                acDbCurvePtr1 = null;
+                curve = null;
             }
-            Interop.Check(Module1.acb(aecbDbPipePtr1, (AecbDbSegment*)acDbCurvePtr1));
+            Interop.Check(Module1.acb(pipe, (AecbDbSegment*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -60,11 +60,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeStyle*)voidPtr1;
+            return (AecbDbPipeStyle*)native;
         }
 
         protected internal PipeStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -78,11 +78,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipeStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipeStyle*)voidPtr1;
+            return (AecbDictPipeStyle*)native;
         }
 
         protected internal DictionaryPipeStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -96,11 +96,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeFitting* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeFitting*)voidPtr1;
+            return (AecbDbPipeFitting*)native;
         }
 
         protected internal PipeFitting(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -110,20 +110,20 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(Fitting fitting)
         {
-            AecbDbPipeFitting* aecbDbPipeFittingPtr1 = GetImpObj();
-            AcDbCurve* acDbCurvePtr1;
+            AecbDbPipeFitting* pipeFitting = GetImpObj();
+            AcDbCurve* curve;
             // A null fitting is passed on as a null native pointer, and the native status goes
             // through Interop.Check.
             if ((object)fitting != null)
             {
-                IntPtr intPtr1 = ((DisposableWrapper)fitting).UnmanagedObject;
-                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+                IntPtr pointer = ((DisposableWrapper)fitting).UnmanagedObject;
+                curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
-                acDbCurvePtr1 = null;
+                curve = null;
             }
-            Interop.Check(Module1.ack(aecbDbPipeFittingPtr1, (AecbDbFitting*)acDbCurvePtr1));
+            Interop.Check(Module1.ack(pipeFitting, (AecbDbFitting*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -133,11 +133,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeFittingStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeFittingStyle*)voidPtr1;
+            return (AecbDbPipeFittingStyle*)native;
         }
 
         protected internal PipeFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -151,11 +151,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipeFittingStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipeFittingStyle*)voidPtr1;
+            return (AecbDictPipeFittingStyle*)native;
         }
 
         protected internal DictionaryPipeFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -169,11 +169,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeCustomFitting* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeCustomFitting*)voidPtr1;
+            return (AecbDbPipeCustomFitting*)native;
         }
 
         protected internal PipeCustomFitting(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -183,20 +183,20 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(MultiSegment multiSegment)
         {
-            AecbDbPipeCustomFitting* aecbDbPipeCustomFittingPtr1 = GetImpObj();
-            AcDbCurve* acDbCurvePtr1;
+            AecbDbPipeCustomFitting* customFitting = GetImpObj();
+            AcDbCurve* curve;
             // A null multi-segment is passed on as a null native pointer, and the native status
             // goes through Interop.Check.
             if ((object)multiSegment != null)
             {
-                IntPtr intPtr1 = ((DisposableWrapper)multiSegment).UnmanagedObject;
-                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+                IntPtr pointer = ((DisposableWrapper)multiSegment).UnmanagedObject;
+                curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
-                acDbCurvePtr1 = null;
+                curve = null;
             }
-            Interop.Check(Module1.acp(aecbDbPipeCustomFittingPtr1, (AecbDbMultiSegment*)acDbCurvePtr1));
+            Interop.Check(Module1.acp(customFitting, (AecbDbMultiSegment*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -206,11 +206,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeCustomFittingStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeCustomFittingStyle*)voidPtr1;
+            return (AecbDbPipeCustomFittingStyle*)native;
         }
 
         protected internal PipeCustomFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -224,11 +224,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipeCustomFittingStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipeCustomFittingStyle*)voidPtr1;
+            return (AecbDictPipeCustomFittingStyle*)native;
         }
 
         protected internal DictionaryPipeCustomFittingStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -242,11 +242,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeFlex* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeFlex*)voidPtr1;
+            return (AecbDbPipeFlex*)native;
         }
 
         protected internal PipeFlex(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -256,20 +256,20 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(MultiSegment multiSegment)
         {
-            AecbDbPipeFlex* aecbDbPipeFlexPtr1 = GetImpObj();
-            AcDbCurve* acDbCurvePtr1;
+            AecbDbPipeFlex* flexPipe = GetImpObj();
+            AcDbCurve* curve;
             // A null multi-segment is passed on as a null native pointer, and the native status
             // goes through Interop.Check.
             if ((object)multiSegment != null)
             {
-                IntPtr intPtr1 = ((DisposableWrapper)multiSegment).UnmanagedObject;
-                acDbCurvePtr1 = (AcDbCurve*)intPtr1.ToPointer();
+                IntPtr pointer = ((DisposableWrapper)multiSegment).UnmanagedObject;
+                curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
-                acDbCurvePtr1 = null;
+                curve = null;
             }
-            Interop.Check(Module1.acu(aecbDbPipeFlexPtr1, (AecbDbMultiSegment*)acDbCurvePtr1));
+            Interop.Check(Module1.acu(flexPipe, (AecbDbMultiSegment*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -279,11 +279,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeFlexStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeFlexStyle*)voidPtr1;
+            return (AecbDbPipeFlexStyle*)native;
         }
 
         protected internal PipeFlexStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -298,11 +298,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipeFlexStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipeFlexStyle*)voidPtr1;
+            return (AecbDictPipeFlexStyle*)native;
         }
 
         protected internal DictionaryPipeFlexStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -316,11 +316,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeSystemDef* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeSystemDef*)voidPtr1;
+            return (AecbDbPipeSystemDef*)native;
         }
 
         protected internal PipeSystemDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -335,11 +335,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipeSystemDef* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipeSystemDef*)voidPtr1;
+            return (AecbDictPipeSystemDef*)native;
         }
 
         protected internal DictionaryPipeSystemDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -359,11 +359,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         internal unsafe AecbDbPartRoutingPreferencesDef* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPartRoutingPreferencesDef*)voidPtr1;
+            return (AecbDbPartRoutingPreferencesDef*)native;
         }
 
         protected internal PartRoutingPreferencesDefinition(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -487,9 +487,9 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe int Add(PartRoutingPreferenceItem item)
         {
-            AecbDbPartRoutingPreferencesDef* aecbDbPartRoutingPreferencesDefPtr1 = m_pDefinition.GetImpObj();
-            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = item.GetImpObj();
-            Interop.Check(Module1.adx(aecbDbPartRoutingPreferencesDefPtr1, aecbPartRoutingPreferenceItemPtr1));
+            AecbDbPartRoutingPreferencesDef* definition = m_pDefinition.GetImpObj();
+            AecbPartRoutingPreferenceItem* nativeItem = item.GetImpObj();
+            Interop.Check(Module1.adx(definition, nativeItem));
             // The native list has taken the item, so auto-delete is turned off to keep disposing
             // or finalizing this wrapper from freeing memory the definition now holds. This runs
             // only after Interop.Check has let the add through, so an add that throws leaves the
@@ -516,7 +516,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        bool @System.Collections.IList.Contains(object value)
+        bool System.Collections.IList.Contains(object value)
         {
             // The value is cast before searching, so a value of another type throws instead of
             // returning false.
@@ -525,14 +525,14 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe int IndexOf(PartRoutingPreferenceItem item)
         {
-            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = item.GetImpObj();
-            int num1 = Count;
-            for (int i = 0; i < num1; i++)
+            AecbPartRoutingPreferenceItem* nativeItem = item.GetImpObj();
+            int count = Count;
+            for (int i = 0; i < count; i++)
             {
                 // Items are matched by native pointer, not by wrapper reference, because the
                 // indexer returns a fresh wrapper on every read. An item with equal contents but a
                 // different native object is not found.
-                if (this[i].GetImpObj() == aecbPartRoutingPreferenceItemPtr1)
+                if (this[i].GetImpObj() == nativeItem)
                 {
                     return i;
                 }
@@ -550,49 +550,49 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void Insert(int index, PartRoutingPreferenceItem item)
         {
-            AecbDbPartRoutingPreferencesDef* aecbDbPartRoutingPreferencesDefPtr1 = m_pDefinition.GetImpObj();
-            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = item.GetImpObj();
-            Interop.Check(Module1.adw(aecbDbPartRoutingPreferencesDefPtr1, index, aecbPartRoutingPreferenceItemPtr1));
+            AecbDbPartRoutingPreferencesDef* definition = m_pDefinition.GetImpObj();
+            AecbPartRoutingPreferenceItem* nativeItem = item.GetImpObj();
+            Interop.Check(Module1.adw(definition, index, nativeItem));
             // Ownership moves to the definition here, as in Add. This happens only once the native
             // insert has passed Interop.Check.
             Interop.SetAutoDelete(item, false);
             GC.KeepAlive(this);
         }
 
-        void @System.Collections.IList.Insert(int index, object value)
+        void System.Collections.IList.Insert(int index, object value)
         {
             Insert(index, (PartRoutingPreferenceItem)value);
         }
 
         public void Remove(PartRoutingPreferenceItem item)
         {
-            int num1 = IndexOf(item);
+            int index = IndexOf(item);
             // Removing an item that is not in the list does nothing.
-            if (-1 != num1)
+            if (-1 != index)
             {
-                RemoveAt(num1);
+                RemoveAt(index);
             }
         }
 
-        void @System.Collections.IList.Remove(object value)
+        void System.Collections.IList.Remove(object value)
         {
-            int num1 = IndexOf((PartRoutingPreferenceItem)value);
-            if (-1 != num1)
+            int index = IndexOf((PartRoutingPreferenceItem)value);
+            if (-1 != index)
             {
-                RemoveAt(num1);
+                RemoveAt(index);
             }
         }
 
 
-        object @System.Collections.IList.this[int A_0]
+        object System.Collections.IList.this[int index]
         {
             get
             {
-                return this[A_0];
+                return this[index];
             }
             set
             {
-                this[A_0] = (PartRoutingPreferenceItem)value;
+                this[index] = (PartRoutingPreferenceItem)value;
             }
         }
 
@@ -608,10 +608,10 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             {
                 // Count is read from the native definition on every access and never cached. Loops
                 // that check it each pass therefore see items added or removed while they run.
-                int num1 = Module1.adz(m_pDefinition.GetImpObj());
+                int count = Module1.adz(m_pDefinition.GetImpObj());
                 GC.KeepAlive(this);
 
-                return num1;
+                return count;
             }
         }
 
@@ -620,23 +620,23 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         {
             get
             {
-                AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1;
-                int num2 = Count;
+                AecbPartRoutingPreferenceItem* nativeItem;
+                int count = Count;
                 // An index outside 0 to Count-1 throws. A native entry that comes back null inside
                 // that range gives null instead of throwing.
-                if (index >= 0 && index < num2)
+                if (index >= 0 && index < count)
                 {
-                    aecbPartRoutingPreferenceItemPtr1 = Module1.ady(m_pDefinition.GetImpObj(), index);
-                    if (aecbPartRoutingPreferenceItemPtr1 != null)
+                    nativeItem = Module1.ady(m_pDefinition.GetImpObj(), index);
+                    if (nativeItem != null)
                     {
                         // The wrapper is built with autoDelete false, so the definition keeps
                         // owning the item and disposing the returned object leaves the list
                         // unchanged. Every read builds a new wrapper, so two reads of one index
                         // give two different objects over the same native pointer.
-                        PartRoutingPreferenceItem preferenceItem1 = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)aecbPartRoutingPreferenceItemPtr1, false);
+                        PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)nativeItem, false);
                         GC.KeepAlive(this);
 
-                        return preferenceItem1;
+                        return item;
                     }
 
                     GC.KeepAlive(this);
@@ -647,8 +647,8 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             }
             set
             {
-                int num1 = Count;
-                if (index >= 0 && index < num1)
+                int count = Count;
+                if (index >= 0 && index < count)
                 {
                     // A replace is done as a remove followed by an insert at the same index, so
                     // Count ends where it started. Between the two calls the list is one item
@@ -683,13 +683,13 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         {
             // The result is null when the native lookup finds no item for the exact size. A match
             // comes back as a non-owning wrapper, like the indexer result.
-            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = Module1.adt(m_pDefinition.GetImpObj(), size);
-            if (aecbPartRoutingPreferenceItemPtr1 != null)
+            AecbPartRoutingPreferenceItem* nativeItem = Module1.adt(m_pDefinition.GetImpObj(), size);
+            if (nativeItem != null)
             {
-                PartRoutingPreferenceItem preferenceItem1 = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)aecbPartRoutingPreferenceItemPtr1, false);
+                PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)nativeItem, false);
                 GC.KeepAlive(this);
 
-                return preferenceItem1;
+                return item;
             }
 
             GC.KeepAlive(this);
@@ -700,13 +700,13 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         {
             // The result is null when no item covers the size. A match is non-owning, so disposing
             // it does not remove it from the definition.
-            AecbPartRoutingPreferenceItem* aecbPartRoutingPreferenceItemPtr1 = Module1.ads(m_pDefinition.GetImpObj(), size);
-            if (aecbPartRoutingPreferenceItemPtr1 != null)
+            AecbPartRoutingPreferenceItem* nativeItem = Module1.ads(m_pDefinition.GetImpObj(), size);
+            if (nativeItem != null)
             {
-                PartRoutingPreferenceItem preferenceItem1 = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)aecbPartRoutingPreferenceItemPtr1, false);
+                PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)nativeItem, false);
                 GC.KeepAlive(this);
 
-                return preferenceItem1;
+                return item;
             }
 
             GC.KeepAlive(this);
@@ -735,11 +735,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipePartRoutingPreferencesStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipePartRoutingPreferencesStyle*)voidPtr1;
+            return (AecbDictPipePartRoutingPreferencesStyle*)native;
         }
 
         protected internal DictionaryPipePartRoutingPreferencesStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -753,11 +753,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbPartRoutingPreferenceItem* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbPartRoutingPreferenceItem*)voidPtr1;
+            return (AecbPartRoutingPreferenceItem*)native;
         }
 
         protected internal PartRoutingPreferenceItem(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -770,13 +770,13 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         {
             get
             {
-                var stringPtr1 = Module1.adq(GetImpObj());
+                var text = Module1.adq(GetImpObj());
                 // The native text is copied into a managed string before KeepAlive. The returned
                 // string stays valid after this wrapper is disposed.
-                string text1 = new string(Module1.adi((ATL.y*)stringPtr1));
+                string description = new string(Module1.adi((ATL.y*)text));
                 GC.KeepAlive(this);
 
-                return text1;
+                return description;
             }
         }
     }
@@ -791,7 +791,7 @@ internal class PartRoutingPreferenceItemCollectionEnumerator : System.Collection
     private int m_i;
 
     [Category("PartRoutingPreferenceItemCollectionEnumerator")]
-    object @System.Collections.IEnumerator.Current
+    object System.Collections.IEnumerator.Current
     {
         get
         {
@@ -814,10 +814,10 @@ internal class PartRoutingPreferenceItemCollectionEnumerator : System.Collection
         get
         {
             // Each access to Current builds a new non-owning wrapper for the item at the position.
-            Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferenceItem preferenceItem1 = m_col[m_i];
+            Autodesk.Aec.Building.Piping.DatabaseServices.PartRoutingPreferenceItem item = m_col[m_i];
             GC.KeepAlive(this);
 
-            return preferenceItem1;
+            return item;
         }
     }
 
@@ -827,10 +827,10 @@ internal class PartRoutingPreferenceItemCollectionEnumerator : System.Collection
         ++m_i;
         // Count is read again on every step, so removing items during enumeration shortens the
         // walk rather than failing.
-        bool flag1 = m_i < m_col.Count;
+        bool hasCurrent = m_i < m_col.Count;
         GC.KeepAlive(this);
 
-        return flag1;
+        return hasCurrent;
     }
 
     public virtual void Reset()
@@ -847,11 +847,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipeRiseDropStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipeRiseDropStyle*)voidPtr1;
+            return (AecbDbPipeRiseDropStyle*)native;
         }
 
         protected internal PipeRiseDropStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -865,11 +865,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipeRiseDropStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipeRiseDropStyle*)voidPtr1;
+            return (AecbDictPipeRiseDropStyle*)native;
         }
 
         protected internal DictionaryPipeRiseDropStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -883,11 +883,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDbPipePartCatPrefStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDbPipePartCatPrefStyle*)voidPtr1;
+            return (AecbDbPipePartCatPrefStyle*)native;
         }
 
         protected internal PipePartCatalogPreferenceStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
@@ -901,11 +901,11 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
     {
         internal unsafe AecbDictPipePartCatPrefStyle* GetImpObj()
         {
-            IntPtr intPtr1 = UnmanagedObject;
-            void* voidPtr1 = intPtr1.ToPointer();
+            IntPtr pointer = UnmanagedObject;
+            void* native = pointer.ToPointer();
             GC.KeepAlive(this);
 
-            return (AecbDictPipePartCatPrefStyle*)voidPtr1;
+            return (AecbDictPipePartCatPrefStyle*)native;
         }
 
         protected internal DictionaryPipePartCatalogPreferenceStyle(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
