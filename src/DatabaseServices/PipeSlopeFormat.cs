@@ -38,7 +38,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
                 {
                     // Only the pointer is handed over; the caller keeps ownership of the
                     // SlopeFormat wrapper and must keep it alive and undisposed during the call.
-                    IntPtr pointer = ((DisposableWrapper)value).UnmanagedObject;
+                    IntPtr pointer = value.UnmanagedObject;
                     native = (global::AecbSlopeFormat*)pointer.ToPointer();
                 }
                 Interop.Check((int)PipeBaseNative.SetSlopeFormat(GetImpObj(), native));

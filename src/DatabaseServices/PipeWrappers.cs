@@ -37,20 +37,19 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(Segment segment)
         {
-            AecbDbPipe* pipe = GetImpObj();
             AcDbCurve* curve;
             // A null segment is passed on as a null native pointer instead of throwing here. The
             // native status goes through Interop.Check.
-            if ((object)segment != null)
+            if (segment != null)
             {
-                IntPtr pointer = ((DisposableWrapper)segment).UnmanagedObject;
+                IntPtr pointer = segment.UnmanagedObject;
                 curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
                 curve = null;
             }
-            Interop.Check(Module1.acb(pipe, (AecbDbSegment*)curve));
+            Interop.Check(Module1.acb(GetImpObj(), (AecbDbSegment*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -110,20 +109,19 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(Fitting fitting)
         {
-            AecbDbPipeFitting* pipeFitting = GetImpObj();
             AcDbCurve* curve;
             // A null fitting is passed on as a null native pointer, and the native status goes
             // through Interop.Check.
-            if ((object)fitting != null)
+            if (fitting != null)
             {
-                IntPtr pointer = ((DisposableWrapper)fitting).UnmanagedObject;
+                IntPtr pointer = fitting.UnmanagedObject;
                 curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
                 curve = null;
             }
-            Interop.Check(Module1.ack(pipeFitting, (AecbDbFitting*)curve));
+            Interop.Check(Module1.ack(GetImpObj(), (AecbDbFitting*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -183,20 +181,19 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(MultiSegment multiSegment)
         {
-            AecbDbPipeCustomFitting* customFitting = GetImpObj();
             AcDbCurve* curve;
             // A null multi-segment is passed on as a null native pointer, and the native status
             // goes through Interop.Check.
-            if ((object)multiSegment != null)
+            if (multiSegment != null)
             {
-                IntPtr pointer = ((DisposableWrapper)multiSegment).UnmanagedObject;
+                IntPtr pointer = multiSegment.UnmanagedObject;
                 curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
                 curve = null;
             }
-            Interop.Check(Module1.acp(customFitting, (AecbDbMultiSegment*)curve));
+            Interop.Check(Module1.acp(GetImpObj(), (AecbDbMultiSegment*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -256,20 +253,19 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void ConvertFrom(MultiSegment multiSegment)
         {
-            AecbDbPipeFlex* flexPipe = GetImpObj();
             AcDbCurve* curve;
             // A null multi-segment is passed on as a null native pointer, and the native status
             // goes through Interop.Check.
-            if ((object)multiSegment != null)
+            if (multiSegment != null)
             {
-                IntPtr pointer = ((DisposableWrapper)multiSegment).UnmanagedObject;
+                IntPtr pointer = multiSegment.UnmanagedObject;
                 curve = (AcDbCurve*)pointer.ToPointer();
             }
             else
             {
                 curve = null;
             }
-            Interop.Check(Module1.acu(flexPipe, (AecbDbMultiSegment*)curve));
+            Interop.Check(Module1.acu(GetImpObj(), (AecbDbMultiSegment*)curve));
             GC.KeepAlive(this);
         }
     }
@@ -487,9 +483,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe int Add(PartRoutingPreferenceItem item)
         {
-            AecbDbPartRoutingPreferencesDef* definition = m_pDefinition.GetImpObj();
-            AecbPartRoutingPreferenceItem* nativeItem = item.GetImpObj();
-            Interop.Check(Module1.adx(definition, nativeItem));
+            Interop.Check(Module1.adx(m_pDefinition.GetImpObj(), item.GetImpObj()));
             // The native list has taken the item, so auto-delete is turned off to keep disposing
             // or finalizing this wrapper from freeing memory the definition now holds. This runs
             // only after Interop.Check has let the add through, so an add that throws leaves the
@@ -550,9 +544,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
 
         public unsafe void Insert(int index, PartRoutingPreferenceItem item)
         {
-            AecbDbPartRoutingPreferencesDef* definition = m_pDefinition.GetImpObj();
-            AecbPartRoutingPreferenceItem* nativeItem = item.GetImpObj();
-            Interop.Check(Module1.adw(definition, index, nativeItem));
+            Interop.Check(Module1.adw(m_pDefinition.GetImpObj(), index, item.GetImpObj()));
             // Ownership moves to the definition here, as in Add. This happens only once the native
             // insert has passed Interop.Check.
             Interop.SetAutoDelete(item, false);
@@ -621,10 +613,9 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             get
             {
                 AecbPartRoutingPreferenceItem* nativeItem;
-                int count = Count;
                 // An index outside 0 to Count-1 throws. A native entry that comes back null inside
                 // that range gives null instead of throwing.
-                if (index >= 0 && index < count)
+                if (index >= 0 && index < Count)
                 {
                     nativeItem = Module1.ady(m_pDefinition.GetImpObj(), index);
                     if (nativeItem != null)
@@ -633,7 +624,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
                         // owning the item and disposing the returned object leaves the list
                         // unchanged. Every read builds a new wrapper, so two reads of one index
                         // give two different objects over the same native pointer.
-                        PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)nativeItem, false);
+                        PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)nativeItem, false);
                         GC.KeepAlive(this);
 
                         return item;
@@ -647,8 +638,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             }
             set
             {
-                int count = Count;
-                if (index >= 0 && index < count)
+                if (index >= 0 && index < Count)
                 {
                     // A replace is done as a remove followed by an insert at the same index, so
                     // Count ends where it started. Between the two calls the list is one item
@@ -686,7 +676,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             AecbPartRoutingPreferenceItem* nativeItem = Module1.adt(m_pDefinition.GetImpObj(), size);
             if (nativeItem != null)
             {
-                PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)nativeItem, false);
+                PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)nativeItem, false);
                 GC.KeepAlive(this);
 
                 return item;
@@ -703,7 +693,7 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
             AecbPartRoutingPreferenceItem* nativeItem = Module1.ads(m_pDefinition.GetImpObj(), size);
             if (nativeItem != null)
             {
-                PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)(void*)nativeItem, false);
+                PartRoutingPreferenceItem item = (PartRoutingPreferenceItem)RXObject.Create((IntPtr)nativeItem, false);
                 GC.KeepAlive(this);
 
                 return item;
@@ -770,10 +760,10 @@ namespace Autodesk.Aec.Building.Piping.DatabaseServices
         {
             get
             {
-                var text = Module1.adq(GetImpObj());
+                ATL.y* text = Module1.adq(GetImpObj());
                 // The native text is copied into a managed string before KeepAlive. The returned
                 // string stays valid after this wrapper is disposed.
-                string description = new string(Module1.adi((ATL.y*)text));
+                string description = new string(Module1.adi(text));
                 GC.KeepAlive(this);
 
                 return description;
